@@ -33,5 +33,7 @@ public abstract class Scene
 
     protected static int Count(string name) => Engine.objects.FindAll(o => o.name == name).Count;
 
+    protected static string Text(string name) => Engine.objects.Find(o => o.name == name).GetComponent<UnityEngine.UI.Text>().text;
+
     protected static void Put(GameObject prefab, Vector3 at) => Object.Instantiate(prefab, at, default);
 }
