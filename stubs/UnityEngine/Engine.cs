@@ -47,6 +47,9 @@ namespace UnityEngine
             objects.RemoveAll(o => o.destroyed);
         }
 
+        // The components of type T on the scene's active objects.
+        internal static List<T> Active<T>() => objects.Where(o => o.activeSelf && !o.destroyed).Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
+
         static List<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
@@ -110,7 +113,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault();
 
         // Screen X is the distance ahead of the camera and screen Y the lane z; the ray goes down.
         public Ray ScreenPointToRay(Vector3 pos) =>
@@ -122,15 +125,13 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-        static List<T> Active<T>() => Engine.objects.Where(o => o.activeSelf && !o.destroyed).Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
-
         // The nearest box that the ray meets.
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
             hit = default;
             float nearest = float.MaxValue;
             float[] origin = { ray.origin.x, ray.origin.y, ray.origin.z }, direction = { ray.direction.x, ray.direction.y, ray.direction.z };
-            foreach (var box in Active<Collider>())
+            foreach (var box in Engine.Active<Collider>())
             {
                 float near = 0, far = float.MaxValue;
                 float[] low = box.Low, high = box.High;
@@ -169,12 +170,12 @@ namespace UnityEngine
         // box under it.
         internal static void Simulate()
         {
-            foreach (var body in Active<Rigidbody>())
+            foreach (var body in Engine.Active<Rigidbody>())
             {
                 var own = body.GetComponent<Collider>();
                 body.velocity += Engine.step * gravity;
                 body.transform.position += Engine.step * body.velocity;
-                foreach (var other in Active<Collider>().Where(c => c != own))
+                foreach (var other in Engine.Active<Collider>().Where(c => c != own))
                 {
                     if (!Overlap(own, other))
                         touching.Remove((own, other));
