@@ -31,6 +31,9 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("Interstitial ad shows");
             loaded = false;
         }
+
+        // Releases the ad: it shows no more.
+        public void Destroy() => loaded = false;
     }
 
     public class RewardBasedVideoAd

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's player loop, physics and camera, kept plain: frames of 0.02 s,
-// axis-aligned boxes, and a camera that looks straight down.
+// Stand-in for the Unity engine's player loop, physics and camera, kept plain: physics steps of
+// 0.02 s, frames of the same length unless set shorter, axis-aligned boxes, and a camera that looks
+// straight down.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,9 @@ namespace UnityEngine
     public static class Engine
     {
         public const float step = 0.02f;
+        // A frame's length. Shorter than step, as at high frame rates, some frames run no physics.
+        public static float frame;
+        static float unstepped;
         // The running scene. Prefabs stay out of it, so that they don't run.
         public static readonly List<GameObject> objects = new List<GameObject>();
         // Builds the scene, as the Unity scene file would.
@@ -23,6 +27,9 @@ namespace UnityEngine
             Random.generator = new System.Random(0);
             Time.time = 0;
             Time.timeScale = 1;
+            frame = step;
+            unstepped = 0;
+            objects.Clear();
             buildScene = scene;
             SceneManager.LoadScene(0);
             Frame();
@@ -35,7 +42,7 @@ namespace UnityEngine
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
-            if (Time.timeScale > 0)
+            for (unstepped += frame * Time.timeScale; unstepped >= step; unstepped -= step)
             {
                 foreach (var behaviour in Behaviours())
                     Send(behaviour, "FixedUpdate");
@@ -43,7 +50,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in Behaviours())
                 Send(behaviour, "Update");
-            Time.time += step * Time.timeScale;
+            Time.time += frame * Time.timeScale;
             objects.RemoveAll(o => o.destroyed);
         }
 

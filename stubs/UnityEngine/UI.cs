@@ -14,6 +14,8 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
+    using System.Linq;
+
     public struct Scene
     {
         public int buildIndex;
@@ -23,10 +25,12 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() => new Scene();
 
-        // The running scene's objects go and the scene is built again; statics, PlayerPrefs and
-        // Time stay.
+        // The running scene's objects go, with OnDestroy sent to their started scripts, and the
+        // scene is built again; statics, PlayerPrefs and Time stay.
         public static void LoadScene(int sceneBuildIndex)
         {
+            foreach (var behaviour in Engine.objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList())
+                Engine.Send(behaviour, "OnDestroy");
             Engine.objects.Clear();
             Physics.Clear();
             Engine.buildScene();
