@@ -23,6 +23,7 @@ public class Collide : MonoBehaviour
     public Text Gem;
     public AudioSource sound2;
     int coins=0;
+    int addedcoins=0;//coins of this run already in Total, so a crash after a life adds only the new ones
     int highcoin=0;
     int gems=0;
     int total;
@@ -51,7 +52,8 @@ public class Collide : MonoBehaviour
             Time.timeScale=0;
             coins=int.Parse(CoinCount.text);
             total = PlayerPrefs.GetInt("Total",0);
-            total+=coins;
+            total+=coins-addedcoins;
+            addedcoins=coins;
             // Total is the figure that ButtonFunc.nxt checks to unlock skins.
             PlayerPrefs.SetInt("Total", total);
             highcoin=PlayerPrefs.GetInt("highcoins",0);

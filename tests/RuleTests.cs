@@ -41,6 +41,10 @@ public class RuleTests : Scene
         Do("run 120");
         Assert.Equal(3, PlayerPrefs.GetInt("Total", 0));
         Do("reward", "liveprovider", "reward");
+        // A second crash in the same run adds only the coins taken since the first.
+        Put(Game.firstBlock.obstacle, Ball.position);
+        Do("run 1");
+        Assert.Equal(3, PlayerPrefs.GetInt("Total", 0));
         Assert.Equal("1", B.Gem.text);
         Do("RestartButton", "run 1", "play");
         Put(Game.firstBlock.coin, Ball.position);
