@@ -21,6 +21,8 @@ public class InfiniteRun : MonoBehaviour
     public static int erposz;
     public static int erposy;
     float t;
+    bool tap;//a tap on a frame with no physics step waits for the next step
+    bool stepped;
 
     private void Start() {
         rb = GetComponent<Rigidbody>();
@@ -35,7 +37,7 @@ public class InfiniteRun : MonoBehaviour
 
         // Taps steer only when no drawing mode is on.
         if (!ButtonFunc.pencil && !ButtonFunc.eraser) {//It will allow the ball to move in all directions
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButtonDown(0) || tap)
             {
                 RaycastHit hit;
                 Ray movePos = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -64,9 +66,13 @@ public class InfiniteRun : MonoBehaviour
                 }
             }
         }
+        tap = false;
+        stepped = true;
     }
 
     private void Update() {
+        if(Input.GetMouseButtonDown(0) && !stepped && Time.timeScale > 0) tap = true;
+        stepped = false;
         if(ButtonFunc.pencil)//Allow ink to be drawn on interface
         {
             if(Input.GetMouseButton(0))

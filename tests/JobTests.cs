@@ -117,6 +117,10 @@ public class PlayTests : Scene
         Do("tap 6 0.5");
         Assert.Equal(0, Velocity.x);
         Assert.True(Velocity.y > 7);
+        // At a high frame rate a tap can fall on a frame with no physics step; it still steers.
+        Engine.frame = Engine.step / 2;
+        Do("tap 6 -2", "run 1");
+        Assert.Equal(-2, Velocity.z);
     }
 
     [Fact]
