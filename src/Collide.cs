@@ -82,6 +82,9 @@ public class Collide : MonoBehaviour
             
         }
     }
+    private void OnDestroy() {
+        interstitial.Destroy();//releases this load's ad, as each load makes a new one
+    }
     private void RequestInterstitial()//creates ad to show after collision
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
