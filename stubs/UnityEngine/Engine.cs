@@ -57,7 +57,7 @@ namespace UnityEngine
         // The components of type T on the scene's active objects.
         internal static List<T> Active<T>() => objects.Where(o => o.activeSelf && !o.destroyed).Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
 
-        static List<MonoBehaviour> Behaviours() =>
+        internal static List<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
         internal static void Send(MonoBehaviour behaviour, string message, params object[] args)

@@ -29,7 +29,7 @@ namespace UnityEngine.SceneManagement
         // scene is built again; statics, PlayerPrefs and Time stay.
         public static void LoadScene(int sceneBuildIndex)
         {
-            foreach (var behaviour in Engine.objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList())
+            foreach (var behaviour in Engine.Behaviours().Where(b => b.started))
                 Engine.Send(behaviour, "OnDestroy");
             Engine.objects.Clear();
             Physics.Clear();
