@@ -8,7 +8,7 @@ public class Bound : MonoBehaviour
     void FixedUpdate()
     {
         // The edge test reads this object's position, but only Ball is moved back.
-        tmp = this.transform.position;
+        tmp = transform.position;
 
         if (tmp.z >= 4.6f)
         {

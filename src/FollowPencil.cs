@@ -9,21 +9,19 @@ public class FollowPencil : MonoBehaviour
     public Transform ball;
     Vector3 newpos;
     public InfiniteRun move;
-    int b;
-    int i;
+    int ballx;
     int x;
     int y;
     int z;
 
     private void Update()
     {
-        b = (int)ball.position.x;
-        i = (int)transform.position.x;
+        ballx = (int)ball.position.x;
         x = (int)transform.position.x;
         y = (int)transform.position.y;
         z = (int)transform.position.z;
 
-        if (b == i)//to make the ball follow the pencil ink
+        if (ballx == x)//to make the ball follow the pencil ink
         {
             Debug.Log("Hi");
             newpos = ball.position;
