@@ -60,7 +60,6 @@ public class ButtonFunc : MonoBehaviour
     Vector3 tmp;
     public Text t1;
     public Text t2;
-    static int time;
     int t;
     // Start is called before the first frame update
     void Start()

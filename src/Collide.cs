@@ -27,7 +27,6 @@ public class Collide : MonoBehaviour
     int highcoin=0;
     int gems=0;
     int total;
-    Vector3 tmp;
     private InterstitialAd interstitial;
     private RewardBasedVideoAd rewardBasedVideo;
     // Start is called before the first frame update

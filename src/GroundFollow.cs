@@ -18,9 +18,7 @@ public class GroundFollow : MonoBehaviour
     Vector3 newPos;
     Vector3 coinPos;
     int width;
-    int pos;
     int length;
-    int tmp;
     int gem;
     int[] a;
     Quaternion newRot;

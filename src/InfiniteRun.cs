@@ -15,12 +15,10 @@ public class InfiniteRun : MonoBehaviour
     public Transform ink;
     Quaternion inkrot;
     Vector3 newPosition;
-    Vector3 nz;
     public static Vector3 erpos;
     public static int erposx;
     public static int erposz;
     public static int erposy;
-    float t;
     bool tap;//a tap on a frame with no physics step waits for the next step
     bool stepped;
 

@@ -16,11 +16,8 @@ public class TimeControl : MonoBehaviour
     static float hightime;
     string minute;
     string second;
-    int secnum;
     public Transform s1;
     public Transform s2;
-    Vector3 s1t;
-    Vector3 s2t;
     
 
     // Start is called before the first frame update
@@ -37,7 +34,6 @@ public class TimeControl : MonoBehaviour
         TimerTime = Time.time - StartTime;
         minute = ((int)TimerTime / 60).ToString();
         second = ((int)TimerTime % 60).ToString();
-        secnum = (int)TimerTime % 60;
         
         TimerText.text = minute + " : " + second;
 
