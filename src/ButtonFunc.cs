@@ -60,7 +60,7 @@ public class ButtonFunc : MonoBehaviour
     Vector3 tmp;
     public Text t1;
     public Text t2;
-    int t;
+    int firsttime;
     // Start is called before the first frame update
     void Start()
     {
@@ -204,10 +204,10 @@ public class ButtonFunc : MonoBehaviour
     public void play(){
         // FirstTime defaults to 1 and becomes 2 on the first call, so only the first play shows
         // the tutorial. TutEnter then starts the run.
-        t = PlayerPrefs.GetInt("FirstTime", 1);
+        firsttime = PlayerPrefs.GetInt("FirstTime", 1);
         PlayerPrefs.SetInt("FirstTime", 2);
         StartScreen.SetActive(false);//deactivate start screen
-        if(t==1){
+        if(firsttime==1){
             TutorialScrn.SetActive(true);
             tenter.SetActive(true);
         }
