@@ -38,8 +38,8 @@ public class InfiniteRun : MonoBehaviour
             if (Input.GetMouseButtonDown(0) || tap)
             {
                 RaycastHit hit;
-                Ray movePos = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(movePos, out hit))
+                Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                if (Physics.Raycast(ray, out hit))
                 {
                     newPosition = hit.point;
                     if (hit.collider.tag == "Ball")//ball jumps when you click it
@@ -76,8 +76,8 @@ public class InfiniteRun : MonoBehaviour
             if(Input.GetMouseButton(0))
             {
                 RaycastHit hit;
-                Ray movePos = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(movePos, out hit))
+                Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                if (Physics.Raycast(ray, out hit))
                 {
                     newPosition = hit.point;
                     newPosition.y = 0.5f;
@@ -98,8 +98,8 @@ public class InfiniteRun : MonoBehaviour
             if(Input.GetMouseButton(0))
             {
                 RaycastHit hit;
-                Ray movePos = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(movePos, out hit))
+                Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                if (Physics.Raycast(ray, out hit))
                 {
                     erpos = hit.point;
                     erpos.y = 0.5f;
