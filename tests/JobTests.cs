@@ -4,7 +4,7 @@ using Xunit;
 public class JobTests : Scene
 {
     [Fact]
-    public void J1_OpeningAppliesTheSavedSkinsAndSoundAndFreezesPlay()
+    public void OpeningAppliesTheSavedSkinsAndSoundAndFreezesPlay()
     {
         Assert.True(B.StartScreen.activeSelf);
         Assert.Equal(0, Time.timeScale);
@@ -20,7 +20,7 @@ public class JobTests : Scene
 public class MenuTests : Scene
 {
     [Fact]
-    public void J2_FirstPlayShowsTheTutorialAndLaterPlaysStartAtOnceWithTheSavedLives()
+    public void FirstPlayShowsTheTutorialAndLaterPlaysStartAtOnceWithTheSavedLives()
     {
         Do("play");
         Assert.True(B.TutorialScrn.activeSelf && B.tenter.activeSelf);
@@ -38,7 +38,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J3_TutorialOpensWithItsBackButtonAndGoesBack()
+    public void TutorialOpensWithItsBackButtonAndGoesBack()
     {
         Do("Tutorial");
         Assert.True(B.TutorialScrn.activeSelf && B.tback.activeSelf && !B.StartScreen.activeSelf);
@@ -47,7 +47,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J4_SoundSwitchMutesBothSoundsAndIsSaved()
+    public void SoundSwitchMutesBothSoundsAndIsSaved()
     {
         Do("Settings");
         Assert.True(B.SettingsScreen.activeSelf && !B.StartScreen.activeSelf);
@@ -61,7 +61,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J5_ALockedSkinIsOnlyPreviewedAndOkPutsBackTheSavedOne()
+    public void ALockedSkinIsOnlyPreviewedAndOkPutsBackTheSavedOne()
     {
         Do("BallCustom", "nxt");
         Assert.True(B.TransformScreen.activeSelf);
@@ -77,7 +77,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J6_ProfileShowsTheSavedFiguresAndSavesTheNameAsTyped()
+    public void ProfileShowsTheSavedFiguresAndSavesTheNameAsTyped()
     {
         Do("UserProfile");
         Assert.Equal("User: Anonymous", B.user.text);
@@ -92,7 +92,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J7_PurchaseScreenOpensAndCloses()
+    public void PurchaseScreenOpensAndCloses()
     {
         Do("PurchaseEnter");
         Assert.True(B.purchscrn.activeSelf && !B.StartScreen.activeSelf);
@@ -104,7 +104,7 @@ public class MenuTests : Scene
 public class PlayTests : Scene
 {
     [Fact]
-    public void J8_TheBallRollsATapBesideSteersAndATapOnItJumps()
+    public void TheBallRollsATapBesideSteersAndATapOnItJumps()
     {
         Do("play", "TutEnter", "run 10");
         // The ball touched the ground, which is no obstacle: the run goes on.
@@ -124,7 +124,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J9_InkInsideTheFieldIsFollowedByTheBall()
+    public void InkInsideTheFieldIsFollowedByTheBall()
     {
         Do("play", "TutEnter", "Pencil", "draw 10 2.5", "draw 10 4.7", "draw 10 -3.7");
         Assert.Equal(1, Count("Ink dot"));
@@ -134,7 +134,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J10_TheEraserHaltsPlayAndRemovesTheInkAtOrBeyondTheErasePoint()
+    public void TheEraserHaltsPlayAndRemovesTheInkAtOrBeyondTheErasePoint()
     {
         Do("play", "TutEnter", "Pencil", "draw 10 -1.5", "draw 20 -1.5", "Pencil", "Eraser", "run 1");
         Assert.Equal(0, Time.timeScale);
@@ -147,7 +147,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J11_ABallPastAnEdgeIsPutOneUnitBackAtHeightOne()
+    public void ABallPastAnEdgeIsPutOneUnitBackAtHeightOne()
     {
         Do("play", "TutEnter");
         Ball.position = new Vector3(0, 0.5f, 4.7f);
@@ -160,7 +160,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J12_TheCameraKeepsTheBallsXPlusItsOffset()
+    public void TheCameraKeepsTheBallsXPlusItsOffset()
     {
         Do("play", "TutEnter", "run 30");
         var camera = Game.cam.transform.position;
@@ -170,7 +170,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J13_ANewBlockAppears100AheadAndBlocks55BehindGo()
+    public void ANewBlockAppears100AheadAndBlocks55BehindGo()
     {
         Do("play", "TutEnter", "run 100");
         Assert.Equal(2, Count("Ground"));
@@ -182,7 +182,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J14_ATouchedCoinCountsAndCoinsFarBehindGo()
+    public void ATouchedCoinCountsAndCoinsFarBehindGo()
     {
         Do("play", "TutEnter");
         Put(Game.firstBlock.coin, Ball.position);
@@ -196,7 +196,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J15_ATouchedGemAddsALifeUpToTen()
+    public void ATouchedGemAddsALifeUpToTen()
     {
         Do("play", "TutEnter");
         Put(Game.firstBlock.gemstone, Ball.position);
@@ -210,7 +210,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J20_TheTimerShowsMinutesAndSecondsAndKeepsTheBest()
+    public void TheTimerShowsMinutesAndSecondsAndKeepsTheBest()
     {
         Do("play", "TutEnter");
         Time.time = 65;
@@ -222,7 +222,7 @@ public class PlayTests : Scene
     }
 
     [Fact]
-    public void J21_TheSpikesSpreadOnOddSecondsAndCloseOnEvenOnes()
+    public void TheSpikesSpreadOnOddSecondsAndCloseOnEvenOnes()
     {
         Do("play", "TutEnter", "run 55");
         Assert.Equal(-0.75f, Game.spike1.position.z);
@@ -236,7 +236,7 @@ public class PlayTests : Scene
 public class CrashTests : Scene
 {
     [Fact]
-    public void J16_AnObstacleEndsTheRunAndOffersTheVideoWithNoLivesLeft()
+    public void AnObstacleEndsTheRunAndOffersTheVideoWithNoLivesLeft()
     {
         Crash();
         Assert.Equal(0, Time.timeScale);
@@ -247,7 +247,7 @@ public class CrashTests : Scene
     }
 
     [Fact]
-    public void J17_ALifeContinuesTheRun()
+    public void ALifeContinuesTheRun()
     {
         Crash();
         float x = Ball.position.x;
@@ -259,7 +259,7 @@ public class CrashTests : Scene
     }
 
     [Fact]
-    public void J18_TheVideoGivesTwoLives()
+    public void TheVideoGivesTwoLives()
     {
         Crash();
         Do("reward");
@@ -269,7 +269,7 @@ public class CrashTests : Scene
     }
 
     [Fact]
-    public void J19_RestartSavesTheLivesShownAndLoadsTheScene()
+    public void RestartSavesTheLivesShownAndLoadsTheScene()
     {
         Crash();
         Do("reward", "RestartButton");
